@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class ApplyBreak : MonoBehaviour
+{
+	public VehicleControl driveScript;
+	// Use this for initialization
+	void Start ()
+	{
+		// hudSpeed is -1 from touch begin until TouchDown sets it to 0. Unlike Accelrate, dragging
+		// does not reset it.
+		DialogButton btn = gameObject.GetComponent<DialogButton> ();
+		btn.TouchBegin_Click_Event += clickStart;
+		btn.TouchDown_Click_Event += clickEnd;
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	
+	}
+
+	private void clickStart (GameObject obj)
+	{
+		driveScript.hudSpeed = -1f;
+		Debug.Log ("Accelrate Touch Begin");
+	}
+
+	private void clickEnd (GameObject obj)
+	{
+		driveScript.hudSpeed = 0f;
+		Debug.Log (" Accelrate Touch End");
+	}
+
+
+}

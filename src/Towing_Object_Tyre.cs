@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class Towing_Object_Tyre : MonoBehaviour
+{
+
+	public VehicleControl drive_Controller;
+	
+	// Update is called once per frame
+	void Update ()
+	{
+		// Turns only while the accelerate button holds hudSpeed at exactly 1.
+		if (drive_Controller.hudSpeed == 1.0f) {
+			gameObject.transform.Rotate (0, 0, -5);
+		}
+	}
+}
