@@ -198,7 +198,7 @@ public class CanvasHandler:MonoBehaviour
 				MoPubAds.requestInterstitalAd(MoPubAds._interstitialOnSelectionId);
 				GameManager.levelCleared = true;
 				// Level 10 is the last, so there is no Next button.
-				if(PlayerPrefs.GetInt("Level")==10)
+				if(PlayerPrefs.GetInt("level")==10)
 				{
 					levelCompleteDialog.transform.FindChild("Next").gameObject.SetActive(false);
 				}
@@ -209,7 +209,7 @@ public class CanvasHandler:MonoBehaviour
 				// Unlocks only when the level played is at or past the highest unlocked one. For
 				// example, with UnlockedLevel 3, finishing level 3 stores 4, while finishing level
 				// 2 leaves 3.
-				if(levelId <= PlayerPrefs.GetInt("Level"))
+				if(levelId <= PlayerPrefs.GetInt("level"))
 				{
 					AGameUtils.LogFlurryEvent("Level "+levelId+"ended");
 					levelId++;
@@ -253,12 +253,12 @@ public class CanvasHandler:MonoBehaviour
     {
     	Time.timeScale = 1.0f;
     	HideDialog(dialogStr);
-    	int level = PlayerPrefs.GetInt("Level");
+    	int level = PlayerPrefs.GetInt("level");
     	level++;
-    	PlayerPrefs.SetInt("Level",level);
+    	PlayerPrefs.SetInt("level",level);
 		PlayerPrefs.Save();
 		AGameUtils.LogFlurryEvent("Level "+level+"started");
-		if(PlayerPrefs.GetInt("Level")==10)
+		if(PlayerPrefs.GetInt("level")==10)
 		{
 			levelCompleteDialog.transform.FindChild("Next").gameObject.SetActive(false);
 		}

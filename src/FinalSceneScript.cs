@@ -40,7 +40,7 @@ public class FinalSceneScript : MonoBehaviour {
 			if(PlayerPrefs.GetString("levelState")=="completed")
 			{
 			Debug.Log ("compleeeeeeeeeeeee");
-					int lvlNum = PlayerPrefs.GetInt("Level");
+					int lvlNum = PlayerPrefs.GetInt("level");
 			int d = lvlNum + 1;
 					if(lvlNum==10)
 					{
@@ -64,7 +64,7 @@ public class FinalSceneScript : MonoBehaviour {
 
 		Debug.Log (PlayerPrefs.GetString("levelState")+"pppppppppppppppppppppp");
 		// hide next button if its last level
-		if(PlayerPrefs.GetInt("Level")==10)
+		if(PlayerPrefs.GetInt("level")==10)
 		{
 			next.SetActive(false);
 		}
@@ -117,7 +117,7 @@ public class FinalSceneScript : MonoBehaviour {
 	private void nextButtonAction(GameObject obj)
 	{
 		// Start hides Next on level 10, so this normally writes levels 2 to 10.
-		PlayerPrefs.SetInt("Level",(PlayerPrefs.GetInt("Level")+1));
+		PlayerPrefs.SetInt("level",(PlayerPrefs.GetInt("level")+1));
 		PlayerPrefs.Save();
 		Application.LoadLevel("GamePlay");
 	}

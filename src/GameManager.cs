@@ -58,7 +58,7 @@ public class GameManager : MonoBehaviour {
         MoPubAds.hideBanner(true);
 		// Level is 1-based: InitiliseTruck reads levelsDataArray[levelId-1], so it must be 1 to
 		// 10. A missing key reads as 0.
-		levelId = PlayerPrefs.GetInt ("Level");
+		levelId = PlayerPrefs.GetInt ("level");
 		playerTruck.SetActive (true);
 		// The objective id is 1-based; subObjectives are indexed with currentObjectiveId-1.
 		currentObjectiveId = 1;

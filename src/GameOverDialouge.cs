@@ -48,8 +48,6 @@ public class GameOverDialouge : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		// PlayerPrefs keys are case-sensitive. This reads "level", not the "Level" key that
-		// FinalSceneScript uses.
 		if(PlayerPrefs.GetInt("level")==10)
 		{
 			next.SetActive(false);

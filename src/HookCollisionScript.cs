@@ -5,7 +5,7 @@ public class HookCollisionScript : MonoBehaviour
 private RaycastHit hit;
 private Ray myRay;
 
-private DriveScript dsObj;
+private DriveScript_OilTAnker dsObj;
 private bool isCollidedWithHook = false;
 
 	// Use this for initialization
@@ -42,7 +42,7 @@ private bool isCollidedWithHook = false;
 		if( !isCollidedWithHook &&  collision.collider.tag == "hook" )
 		{
 			// Looks on this object, while the trigger path looks five parents up from the hook.
-			dsObj = transform.GetComponent<DriveScript>();
+			dsObj = transform.GetComponent<DriveScript_OilTAnker>();
 
 			isCollidedWithHook = true;
 		}
@@ -69,7 +69,7 @@ private bool isCollidedWithHook = false;
 			// a NullReferenceException here.
 			Debug.Log( "" + other.collider.gameObject.transform.parent.parent.parent.parent.parent.name );
 
-			dsObj = other.collider.gameObject.transform.parent.parent.parent.parent.parent.GetComponent<DriveScript>();
+			dsObj = other.collider.gameObject.transform.parent.parent.parent.parent.parent.GetComponent<DriveScript_OilTAnker>();
 			if( !dsObj )
 			{
 				Debug.Log( "" + other.collider.gameObject.transform.parent.parent.parent.parent.parent.name );

@@ -80,8 +80,7 @@ public class LeftRightSteering : MonoBehaviour , IPointerDownHandler,IPointerUpH
     }
     public void OnPointerUp(PointerEventData dFata)
     {
-        // Release steps toward 0 using responseSpeed, not returnToCentreSpeed.
-        steerAxis.Update(Mathf.MoveTowards(steerAxis.GetValue, 0, responseSpeed*Time.deltaTime));
+        steerAxis.Update(Mathf.MoveTowards(steerAxis.GetValue, 0, returnToCentreSpeed*Time.deltaTime));
     }
     
     /// <summary>

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Switches on the one child level chosen in PlayerPrefs "Level". On completion it sends the player
+/// Switches on the one child level chosen in PlayerPrefs "level". On completion it sends the player
 /// to the "GameOver" scene.
 /// </summary>
 public class LevelManager : MonoBehaviour {
@@ -60,9 +60,9 @@ public class LevelManager : MonoBehaviour {
 	 * Activate the currently selected level from the list.
 	 * */
 	void ActivateCurrentLevel(){
-		int selectedLevel = PlayerPrefs.GetInt("Level");
+		int selectedLevel = PlayerPrefs.GetInt("level");
 		Debug.Log("activating level number:"+selectedLevel);
-		// "Level" is 1-based, so a stored 1 picks child 0. A missing key reads 0, gives index -1
+		// "level" is 1-based, so a stored 1 picks child 0. A missing key reads 0, gives index -1
 		// and throws.
 		currentLevel = levels[selectedLevel-1];
 		currentLevel.SetActive(true);

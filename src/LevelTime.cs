@@ -51,7 +51,7 @@ public class LevelTime : MonoBehaviour
 	}
 
 	void setLevelTime(){
-		int selectedLevel = PlayerPrefs.GetInt("Level");
+		int selectedLevel = PlayerPrefs.GetInt("level");
 		// Any value without a case leaves levelTime at 0, so the level fails on its first frame.
 		switch (selectedLevel) {
 		case 0: levelTime = 200f;

@@ -21,7 +21,7 @@ public class LevelsManager : MonoBehaviour {
 
 	void ActivateCurrentLevel(){
 		// Level is 1-based and must be between 1 and LevelNo.Length.
-		int level = PlayerPrefs.GetInt("Level");
+		int level = PlayerPrefs.GetInt("level");
 		LevelNo[level-1].SetActive(true);
 	}
 

@@ -1,0 +1,6 @@
+/// <summary>
+/// The crane's objective; ObjectiveStrip recognises it by this type name.
+/// </summary>
+public class CraneObjective : LevelObject
+{
+}
