@@ -37,11 +37,17 @@ public static class Program
 			Host.Frame ();
 	}
 
+	// Where the main camera shows the object: one world unit a pixel from the screen centre.
+	public static Vector3 ScreenPoint (GameObject go)
+	{
+		Vector3 p = go.transform.position;
+		return new Vector3 (p.x + Screen.width / 2, p.y + Screen.height / 2, 0);
+	}
+
 	// A press and a release on the object's collider, through the main camera.
 	public static void Click (GameObject button)
 	{
-		Vector3 p = button.transform.position;
-		Vector3 screen = new Vector3 (p.x + Screen.width / 2, p.y + Screen.height / 2, 0);
+		Vector3 screen = ScreenPoint (button);
 		Host.SetMouse (screen, true);
 		Host.Frame ();
 		Host.SetMouse (screen, false);
