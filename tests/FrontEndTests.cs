@@ -275,6 +275,7 @@ public class FrontEndTests : SceneTest
 		PlayerPrefs.SetString ("levelState", "completed");
 		PlayerPrefs.SetInt ("level", 3);
 		PlayerPrefs.SetInt ("UnlockedLevel", 3);
+		PlayerPrefs.SetInt ("gameCount", 0);
 		Program.Build ("GameOver");
 		Program.Run (1);
 		Assert.Equal (4, PlayerPrefs.GetInt ("UnlockedLevel"));

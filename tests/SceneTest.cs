@@ -69,7 +69,7 @@ public abstract class SceneTest : IDisposable
 			Make (name, c.steeringControlls);
 		Make ("Next", c.levelCompleteDialog);
 		Make ("Body", c.player);
-		foreach (GameObject hidden in new[] { c.levelCompleteDialog, c.levelFailedDialog, c.levelPauseDialog, c.prisonerEscapedDialog, c.controllsDialog, c.prisoner, c.bowdPrisonerPF, c.dashbordCamera.gameObject })
+		foreach (GameObject hidden in new[] { c.levelCompleteDialog, c.levelFailedDialog, c.levelPauseDialog, c.prisonerEscapedDialog, c.controllsDialog, c.prisoner, c.dashbordCamera.gameObject })
 			hidden.SetActive (false);
 		c.playerHealthVal = 100f;
 		return c;
