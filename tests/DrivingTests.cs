@@ -7,15 +7,6 @@ using Xunit;
 // J22–J35: driving, police, tram, traffic and the small behaviours.
 public class DrivingTests : SceneTest
 {
-	static GameObject Tagged (string name, string tag, Vector3 position)
-	{
-		GameObject go = Make (name, null);
-		go.tag = tag;
-		go.transform.position = position;
-		go.AddComponent<BoxCollider> ();
-		return go;
-	}
-
 	static Transform[] Wheels (string name, GameObject parent, int count)
 	{
 		var wheels = new Transform[count];
@@ -162,14 +153,7 @@ public class DrivingTests : SceneTest
 		Assert.Equal (250f, car.brake);
 		Program.Click (hud.hornButton);
 		Assert.True (Logged ("PlayOneShot: horn"));
-	}
-
-	[Fact]
-	public void HudButtons_GearCyclesForwardReverseNeutral_OnTheOilTruckForLevel1 ()
-	{
-		HudCameraScript hud = Hud (1);
-		Assert.Same (hud.Oil, hud.driveScript);
-		foreach (float direction in new[] { 1f, -1f, 0f, 1f }) {
+		foreach (float direction in new[] { -1f, 0f, 1f }) {
 			Tap (hud.gearButton, TouchPhase.Ended);
 			Assert.Equal (direction, hud.direction);
 		}

@@ -5,8 +5,6 @@ using Xunit;
 // J1–J9: menus, level picker, one-scene flow, pause, game over, end screen, rate us.
 public class FrontEndTests : SceneTest
 {
-	static T Find<T> () where T : Object { return (T)Object.FindObjectOfType (typeof(T)); }
-
 	static Button UiButton (string name) { return Make (name, null).AddComponent<Button> (); }
 
 	[Fact]

@@ -5,17 +5,6 @@ using Xunit;
 // J10–J21: level flow, timer, objectives, crane, towing, cameras and pedals.
 public class LevelTests : SceneTest
 {
-	static T Find<T> () where T : Object { return (T)Object.FindObjectOfType (typeof(T)); }
-
-	static GameObject Tagged (string name, string tag, float x, float y, float z)
-	{
-		GameObject go = Make (name, null);
-		go.tag = tag;
-		go.transform.position = new Vector3 (x, y, z);
-		go.AddComponent<BoxCollider> ();
-		return go;
-	}
-
 	static GameObject Animated (string name, GameObject parent, string clip, float length)
 	{
 		GameObject go = Make (name, parent);
@@ -146,7 +135,7 @@ public class LevelTests : SceneTest
 		strip.stipHidden ();
 		Assert.True (strip.craneHelp.activeSelf && !strip.iceHelp.activeSelf);
 
-		Touch (point, "OnTriggerEnter", Tagged ("Truck", "SnowTruck", 0, 0, 0));
+		Touch (point, "OnTriggerEnter", Tagged ("Truck", "SnowTruck", Vector3.zero));
 		strip.stipHidden ();
 		Assert.False (strip.craneHelp.activeSelf);
 		Assert.True (strip.iceHelp.activeSelf);
@@ -164,13 +153,13 @@ public class LevelTests : SceneTest
 		PickPointObjective point = PickPoint (root, next);
 		root.SetActive (true);
 		Program.Run (1);
-		Touch (point, "OnTriggerEnter", Tagged ("Car", "Untagged", 0, 0, 0));
+		Touch (point, "OnTriggerEnter", Tagged ("Car", "Untagged", Vector3.zero));
 		Assert.True (next.activeSelf);
 		Assert.Empty (completed);
 		Assert.True (point.GetComponent<BoxCollider> ().enabled);
 
 		next.SetActive (false);
-		Touch (point, "OnTriggerEnter", Tagged ("Truck", "SnowTruck", 0, 0, 0));
+		Touch (point, "OnTriggerEnter", Tagged ("Truck", "SnowTruck", Vector3.zero));
 		Assert.Equal (new[] { point.gameObject }, completed);
 		Assert.True (next.activeSelf);
 		Assert.False (point.GetComponent<BoxCollider> ().enabled);
@@ -192,16 +181,16 @@ public class LevelTests : SceneTest
 		ice.NumberOFBlockToRemove = 2;
 		ice.next = next;
 		root.SetActive (true);
-		GameObject block = Tagged ("Block1", "block", 0, 0, 0);
+		GameObject block = Tagged ("Block1", "block", Vector3.zero);
 		Touch (ice, "OnTriggerEnter", block);
-		Touch (ice, "OnTriggerEnter", Tagged ("Truck", "SnowTruck", 0, 0, 0));
+		Touch (ice, "OnTriggerEnter", Tagged ("Truck", "SnowTruck", Vector3.zero));
 		Program.Run (1);
 		Assert.True (block == null);
 		Assert.Equal (1, ice.NumberOFBlockToRemove);
 		Assert.Empty (completed);
 		Assert.False (next.activeSelf);
 
-		Touch (ice, "OnTriggerEnter", Tagged ("Block2", "block", 0, 0, 0));
+		Touch (ice, "OnTriggerEnter", Tagged ("Block2", "block", Vector3.zero));
 		Assert.Equal (new[] { ice.gameObject }, completed);
 		Assert.True (next.activeSelf);
 		Assert.False (ice.GetComponent<BoxCollider> ().enabled);
@@ -218,8 +207,8 @@ public class LevelTests : SceneTest
 		CraneBucket crane = bucket.AddComponent<CraneBucket> ();
 		crane.craneObjective = Make ("CraneObjective", root).AddComponent<CraneObjective> ();
 		root.SetActive (true);
-		GameObject mud = Tagged ("Mud", "MudMud", 0, 0, -3);
-		Tagged ("Trali", "trali", 0, 0, -6);
+		GameObject mud = Tagged ("Mud", "MudMud", new Vector3 (0, 0, -3));
+		Tagged ("Trali", "trali", new Vector3 (0, 0, -6));
 		AnimationState scoop = bucket.animation ["Scoop"];
 		scoop.time = 0.5f;
 		Program.Run (1);
@@ -241,7 +230,7 @@ public class LevelTests : SceneTest
 		CheckForTrali check = Script<CheckForTrali> ();
 		check.rayOrigin.position = new Vector3 (0, 5, 0);
 		check.destPipes.SetActive (false);
-		GameObject trali = Tagged ("Trali", "trali", 0, -20, 0);
+		GameObject trali = Tagged ("Trali", "trali", new Vector3 (0, -20, 0));
 		Activate (check);
 		Program.Run (2);
 		Assert.True (check.gameObject.activeSelf && !check.destPipes.activeSelf);
@@ -367,7 +356,7 @@ public class LevelTests : SceneTest
 	{
 		SmoothFollowCSharp follow = Make ("Camera", null).AddComponent<SmoothFollowCSharp> ();
 		follow.transform.position = new Vector3 (0, 10, -20);
-		GameObject truck = Tagged ("Truck", "SnowTruck", 0, 0, 0);
+		GameObject truck = Tagged ("Truck", "SnowTruck", Vector3.zero);
 		Program.Run (300);
 		Vector3 p = follow.transform.position;
 		Assert.Equal (0f, p.x, 2);

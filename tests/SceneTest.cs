@@ -26,6 +26,17 @@ public abstract class SceneTest : IDisposable
 
 	protected static GameObject Make (string name, GameObject parent) { return Program.Make (name, parent, 0, 0); }
 
+	protected static T Find<T> () where T : UnityEngine.Object { return (T)UnityEngine.Object.FindObjectOfType (typeof(T)); }
+
+	protected static GameObject Tagged (string name, string tag, Vector3 position)
+	{
+		GameObject go = Make (name, null);
+		go.tag = tag;
+		go.transform.position = position;
+		go.AddComponent<BoxCollider> ();
+		return go;
+	}
+
 	// The script on a new object under an inactive scene root, every unset public object field filled
 	// with a clickable object of its own name (box collider, sprite renderer, audio source).
 	protected static T Script<T> (GameObject root = null) where T : Component
