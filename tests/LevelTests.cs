@@ -362,7 +362,7 @@ public class LevelTests : SceneTest
 		Assert.Equal (0f, p.x, 2);
 		Assert.Equal (-6f, p.z, 2);
 		Assert.InRange (p.y, 2.5f, 4f);
-		Assert.Equal (1f, Vector3.Dot (follow.transform.forward, (truck.transform.position - p).normalized), 3);
+		Assert.Equal ((truck.transform.position - p).normalized, follow.transform.forward);
 
 		truck.transform.Rotate (0, 90, 0);
 		Program.Run (300);

@@ -127,7 +127,6 @@ namespace UnityEngine
 		public Collision (Collider other) { collider = other; }
 		public Collider collider { get; private set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public class NavMeshAgent : Behaviour

@@ -11,7 +11,7 @@ namespace UnityEngine
 	{
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
-		public static int frameCount { get; internal set; }
+		internal static int frameCount { get; set; }
 		public static float timeScale = 1f;
 	}
 
@@ -21,7 +21,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public Vector2 deltaPosition;
 		public TouchPhase phase;
@@ -145,7 +144,7 @@ namespace UnityEngine
 				}
 				if (near <= far && near >= 0 && near <= best) {
 					best = near;
-					hitInfo = new RaycastHit { collider = box, point = origin + d * near, distance = near };
+					hitInfo = new RaycastHit { collider = box, point = origin + d * near };
 				}
 			}
 			return hitInfo.collider != null;

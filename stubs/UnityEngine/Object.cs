@@ -67,9 +67,9 @@ namespace UnityEngine
 				var src = pair.Key as Component;
 				if (src == null || src is Transform)
 					continue;
-				for (Type t = src.GetType (); t != typeof(Component) && t != typeof(MonoBehaviour); t = t.BaseType)
+				for (Type t = src.GetType (); t != typeof(Component); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (t.Assembly == typeof(Object).Assembly || f.IsPublic || f.IsDefined (typeof(SerializeField), false))
+						if (t != typeof(MonoBehaviour) && (t.Assembly == typeof(Object).Assembly || f.IsPublic || f.IsDefined (typeof(SerializeField), false)))
 							f.SetValue (pair.Value, Remap (f.GetValue (src), map));
 				((Component)pair.Value).OnCloned ();
 			}
@@ -113,7 +113,6 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component> ();
 		bool active = true;
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject () : this ("New Game Object") { }
 

@@ -42,7 +42,7 @@ namespace UnityEngine
 			localScale = src.localScale;
 		}
 
-		public Vector3 lossyScale {
+		internal Vector3 lossyScale {
 			get { return parentTransform == null ? localScale : Vector3.Scale (parentTransform.lossyScale, localScale); }
 		}
 
