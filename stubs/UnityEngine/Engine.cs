@@ -126,7 +126,7 @@ namespace UnityEngine
 			hitInfo = new RaycastHit ();
 			Vector3 d = direction.normalized;
 			float best = distance;
-			foreach (BoxCollider box in GameObject.all.Where (g => g.activeInHierarchy).SelectMany (g => g.components).OfType<BoxCollider> ().ToList ()) {
+			foreach (BoxCollider box in GameObject.ActiveComponents ().OfType<BoxCollider> ()) {
 				if (!box.enabled)
 					continue;
 				Vector3 c = box.transform.position + box.center, h = Vector3.Scale (box.size, box.transform.lossyScale) / 2;

@@ -22,8 +22,7 @@ namespace UnityEngine
 		// Clears everything between runs: objects, PlayerPrefs, time, input, loaded level and log.
 		public static void Reset ()
 		{
-			foreach (GameObject go in GameObject.all.Where (g => g.transform.parent == null).ToList ())
-				DestroyNow (go);
+			DestroyScene ();
 			GameObject.all.Clear ();
 			destroys.Clear ();
 			PlayerPrefs.DeleteAll ();
@@ -85,9 +84,7 @@ namespace UnityEngine
 					mb.started = true;
 					Call (mb, "Start", null);
 				}
-			foreach (MonoBehaviour mb in Behaviours (true))
-				if (mb.started && IsLive (mb))
-					Call (mb, "Update", null);
+			Broadcast ("Update");
 			foreach (MonoBehaviour mb in Behaviours (false)) {
 				foreach (var invoke in mb.invokes.Where (i => i.Value <= Time.time).ToList ()) {
 					mb.invokes.Remove (invoke);
@@ -98,15 +95,11 @@ namespace UnityEngine
 						r.Step (mb);
 				mb.routines.RemoveAll (r => r.done);
 			}
-			foreach (Animation a in GameObject.all.Where (g => g.activeInHierarchy).SelectMany (g => g.components).OfType<Animation> ().ToList ())
+			foreach (Animation a in GameObject.ActiveComponents ().OfType<Animation> ())
 				if (a.enabled)
 					a.Advance ();
-			foreach (MonoBehaviour mb in Behaviours (true))
-				if (mb.started && IsLive (mb))
-					Call (mb, "LateUpdate", null);
-			foreach (MonoBehaviour mb in Behaviours (true))
-				if (mb.started && IsLive (mb))
-					Call (mb, "OnGUI", null);
+			Broadcast ("LateUpdate");
+			Broadcast ("OnGUI");
 			foreach (var d in destroys.Where (d => d.Value <= Time.time).ToList ()) {
 				destroys.Remove (d);
 				DestroyNow (d.Key);
@@ -115,8 +108,7 @@ namespace UnityEngine
 			string level = Application.pendingLevel;
 			if (level != null) {
 				Application.pendingLevel = null;
-				foreach (GameObject go in GameObject.all.Where (g => g.transform.parent == null).ToList ())
-					DestroyNow (go);
+				DestroyScene ();
 				if (SceneBuilder != null)
 					SceneBuilder (level);
 			}
@@ -131,8 +123,21 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Behaviours (bool enabledOnly)
 		{
-			return GameObject.all.Where (g => g.activeInHierarchy).SelectMany (g => g.components).OfType<MonoBehaviour> ()
-				.Where (mb => !enabledOnly || mb.enabled).ToList ();
+			return GameObject.ActiveComponents ().OfType<MonoBehaviour> ().Where (mb => !enabledOnly || mb.enabled).ToList ();
+		}
+
+		// Sends a per-frame message to every started, live script.
+		static void Broadcast (string message)
+		{
+			foreach (MonoBehaviour mb in Behaviours (true))
+				if (mb.started && IsLive (mb))
+					Call (mb, message, null);
+		}
+
+		static void DestroyScene ()
+		{
+			foreach (GameObject go in GameObject.all.Where (g => g.transform.parent == null).ToList ())
+				DestroyNow (go);
 		}
 
 		static bool IsLive (MonoBehaviour mb) { return !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy; }

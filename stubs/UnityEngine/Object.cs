@@ -35,8 +35,7 @@ namespace UnityEngine
 
 		public static Object[] FindObjectsOfType (Type type)
 		{
-			var found = GameObject.all.Where (g => g.activeInHierarchy).SelectMany (g => g.components)
-				.Where (c => type.IsInstanceOfType (c)).ToArray ();
+			var found = GameObject.ActiveComponents ().Where (c => type.IsInstanceOfType (c)).ToArray ();
 			var result = (Object[])Array.CreateInstance (type, found.Length);
 			Array.Copy (found, result, found.Length);
 			return result;
@@ -178,6 +177,12 @@ namespace UnityEngine
 				received |= Host.Call (mb, methodName, value);
 			if (!received)
 				Debug.Log ("SendMessage " + methodName + " has no receiver!");
+		}
+
+		// A snapshot of the components of the active objects.
+		internal static List<Component> ActiveComponents ()
+		{
+			return all.Where (g => g.activeInHierarchy).SelectMany (g => g.components).ToList ();
 		}
 
 		public static GameObject Find (string name) { return all.FirstOrDefault (g => g.activeInHierarchy && g.name == name); }
