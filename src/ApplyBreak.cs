@@ -6,11 +6,11 @@ public class ApplyBreak : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		// hudSpeed is -1 from touch begin until TouchDown sets it to 0. Unlike Accelrate, dragging
-		// does not reset it.
+		// hudSpeed is -1 from touch begin until TouchDown or TouchDrag sets it to 0, as in Accelrate.
 		DialogButton btn = gameObject.GetComponent<DialogButton> ();
 		btn.TouchBegin_Click_Event += clickStart;
 		btn.TouchDown_Click_Event += clickEnd;
+		btn.TouchDrag_Click_Event += clickEnd;
 	}
 	
 	// Update is called once per frame

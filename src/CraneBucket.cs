@@ -89,9 +89,7 @@ public class CraneBucket : MonoBehaviour
 					}
 				}
 
-				// This does not test isMudLoaded, so every frame the ray reaches the trali while
-				// arm2enable holds calls ObjectiveCompleted.
-				if( hit.collider.gameObject.tag == "trali" )
+				if( isMudLoaded && hit.collider.gameObject.tag == "trali" )
 				{
 					Debug.Log("Mud Unloaded");
 					mudObjectBucket.SetActive( false );

@@ -101,8 +101,7 @@ public class GameOverDialouge : MonoBehaviour {
 			PlayerPrefs.Save();
 			
 			levelCompleteText.SetActive(true);
-			// On completion Next stays active, but its sprite is not drawn.
-			next.GetComponent<SpriteRenderer>().enabled = false;
+			next.GetComponent<SpriteRenderer>().enabled = true;
 		}
 		if(PlayerPrefs.GetString("levelState")=="falied")
 		{
@@ -132,6 +131,8 @@ public class GameOverDialouge : MonoBehaviour {
 	}
 	private void nextButtonAction(GameObject obj)
 	{
+		PlayerPrefs.SetInt("level",(PlayerPrefs.GetInt("level")+1));
+		PlayerPrefs.Save();
 		Application.LoadLevel("GamePlay");
 	}
 	private void reloadAction(GameObject obj)

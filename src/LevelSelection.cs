@@ -72,9 +72,6 @@ public class LevelSelection : MonoBehaviour
 			unlockLevelNum = PlayerPrefs.GetInt("UnlockedLevel");
 
 		}
-		// This overrides the stored value, so all ten levels count as unlocked for the lock image
-		// and the Select button.
-		unlockLevelNum = 10;
 		Debug.Log("LEvel Selection: Unlcoked Levels:"+ unlockLevelNum);
 		unlockLevels(unlockLevelNum);
 	}

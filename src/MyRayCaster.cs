@@ -26,14 +26,13 @@ public class MyRayCaster : MonoBehaviour {
 	  camArrow.SetActive(false);
 	  list.SetActive(false);
 	  HingeButton.GetComponent<DialogButton>().TouchDown_Click_Event += onClick;
-	  // Only the direction is fixed here; the origin is refreshed every frame in Update, so the
-	  // ray keeps following the object but not its rotation.
 	  ray  = new Ray (transform.position , transform.right);	
 	}
 	
 	void Update () {	  
 		Debug.DrawRay(transform.position,transform.right,Color.blue,0.01f);
 		ray.origin = transform.position  ;
+		ray.direction = transform.right;
 		// Range is 2 units. Clearing attachHinge after the click stops all further casts, so the
 		// button is never re-shown.
 		if(attachHinge  && Physics.Raycast(ray,out hit,2 ) ) {

@@ -115,14 +115,14 @@ public class ObjectiveStrip : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Called once the strip animation hides; swaps the queued help for the ice help only once per
+	/// Called once the strip animation hides; shows the queued help in place of the ice help, once per
 	/// queue.
 	/// </summary>
 	public void stipHidden(){
 		Debug.Log("Objective strip hidden now show help if needed");
 		if(helpShown){
-			helpObject.SetActive(false);
-			iceHelp.SetActive(true);
+			helpObject.SetActive(true);
+			iceHelp.SetActive(false);
 			helpShown = false;
 			
 		}

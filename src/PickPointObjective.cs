@@ -15,14 +15,14 @@ public class PickPointObjective : LevelObject {
 	}
 	
 	/// <summary>
-	/// The next objective is enabled on any trigger entry, even one without the matching tag.
+	/// The next objective is enabled only when the tagged vehicle completes this one.
 	/// </summary>
 	void OnTriggerEnter(Collider collidedObject){
 		
-		if(next != null)
-			next.SetActive(true);
-		
 		if(collidedObject.tag==ObjectTag){
+			
+			if(next != null)
+				next.SetActive(true);
 	
 			//make the box collider false
 			gameObject.GetComponent<BoxCollider>().enabled = false;

@@ -217,7 +217,7 @@ public class Rotation_Tanker : MonoBehaviour
 		
 		void OnDrag (Vector2 touch)
 		{
-				angle2 = GetAngleOfLineBetweenTwoPoints (new Vector2 (stx + steeringRect.width / 2, Screen.height - sty - steeringRect.height / 2), p1);
+				angle2 = GetAngleOfLineBetweenTwoPoints (new Vector2 (stx + steeringRect.width / 2, Screen.height - sty - steeringRect.height / 2), touch);
 		
 				// Clamped before this drag's change, so total can pass ±270 until the next clamp.
 				if (total > 270.0f) {

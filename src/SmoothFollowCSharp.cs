@@ -33,8 +33,7 @@ public class SmoothFollowCSharp : MonoBehaviour {
 		float wantedHeight = target.position.y + height;
 
 		float currentRotationAngle = transform.eulerAngles.y;
-		// The 0.05 offset lifts the starting height a little each frame before damping.
-		float currentHeight = transform.position.y + 0.05f;
+		float currentHeight = transform.position.y;
 
 		// Damp the rotation around the y-axis
 		currentRotationAngle = Mathf.LerpAngle (currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);

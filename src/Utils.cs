@@ -76,8 +76,7 @@ public class Utils
     public static float getMultiObjectY(Transform obj)
     {
         float y = obj.localScale.y;
-        // Uses 960/640 instead of 640/960, so this scales differently from the x version.
-        float height = (y * 960 / 640) * Screen.width / Screen.height;
+        float height = (y * 640 / 960) * Screen.width / Screen.height;
 
         return height;
     }

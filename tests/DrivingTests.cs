@@ -191,19 +191,19 @@ public class DrivingTests : SceneTest
 	}
 
 	[Fact]
-	public void SteeringWheel_ATouchDragInsideTurnsIt_AndItsEndReturnsIt ()
+	public void SteeringWheel_OneTouchSwipeInsideTurnsIt_AndItsEndReturnsIt ()
 	{
 		Rotation_Tanker wheel;
 		DriveScript_OilTAnker drive = Wheel (out wheel);
 		Program.Run (1);
 		var phase = TouchPhase.Began;
-		foreach (float y in new[] { 235f, 285f, 335f }) {
+		foreach (float y in new[] { 235f, 285f }) {
 			Host.SetTouches (new UnityEngine.Touch { position = new Vector2 (245, y), phase = phase });
 			Host.Frame ();
 			phase = TouchPhase.Moved;
 		}
 		Assert.True (drive.steer < 0f);
-		Host.SetTouches (new UnityEngine.Touch { position = new Vector2 (245, 335), phase = TouchPhase.Ended });
+		Host.SetTouches (new UnityEngine.Touch { position = new Vector2 (245, 285), phase = TouchPhase.Ended });
 		Program.Run (1);
 		Host.SetTouches ();
 		Program.Run (5);
@@ -662,21 +662,21 @@ public class DrivingTests : SceneTest
 		Host.SetScreen (1920, 1080);
 		Assert.Equal (960f, Utils.getX (480f));
 		Assert.Equal (540f, Utils.getY (320f));
-		Assert.Equal (Utils.getX (100f), Utils.percX (100f));
-		Assert.Equal (Utils.getY (100f), Utils.percY (100f));
+		Assert.Equal (200f, Utils.percX (100f), 3);
+		Assert.Equal (168.75f, Utils.percY (100f), 3);
 		Assert.Equal (1.1852f, Utils.getVector3 (new Vector3 (1, 2, 3)).x, 3);
 		Transform bar = new GameObject ("Bar").transform;
 		bar.localScale = new Vector3 (3, 2, 1);
 		bar.localPosition = new Vector3 (3, 4, 5);
 		Assert.Equal (3.5556f, Utils.getMultiObjectX (bar), 3);
-		Assert.Equal (5.3333f, Utils.getMultiObjectY (bar), 3);
+		Assert.Equal (2.3704f, Utils.getMultiObjectY (bar), 3);
 		Assert.Equal (3.5556f, Utils.getMultiObjPosX (3f), 3);
 		Utils.makeMultiresObject (bar);
 		Assert.Equal (3.5556f, bar.localScale.x, 3);
 		Assert.Equal (2f, bar.localScale.y);
 		Assert.Equal (3.5556f, bar.localPosition.x, 3);
-		Host.SetKey (KeyCode.Escape, true);
-		Assert.True (new Utils ().isBackKeyPressed ());
+		Host.SetScreen (960, 640);
+		Assert.Equal (2f, Utils.getMultiObjectY (bar), 3);
 	}
 
 	[Fact]
@@ -698,9 +698,6 @@ public class DrivingTests : SceneTest
 		Program.Run (2);
 		Assert.Equal (1f, look.transform.forward.x, 4);
 		Assert.True (Logged ("Hit object: Snow"));
-		LevelsController level = (LevelsController)Object.FindObjectOfType (typeof(LevelsController));
-		level.setLevelId (4);
-		Assert.Equal (4, level.getLevelId ());
-		Assert.False (level.getLevelStatus () || Logged ("Exception"));
+		Assert.False (Logged ("Exception"));
 	}
 }

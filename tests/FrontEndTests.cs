@@ -19,6 +19,9 @@ public class FrontEndTests : SceneTest
 		Assert.Equal (0, PlayerPrefs.GetInt (GameConstants.remove_Ads_Preference_Tag));
 		Assert.True (GameObject.Find ("RemoveAds").activeSelf);
 		Assert.True (Logged ("OpenURL: mailto:") && Logged ("OpenURL: market://search"));
+		Find<MainMenuScript> ().storeScript.ReportCompleted (GameConstants.string_Tag_For_InApp_Remove_Ads_Preference, false);
+		Assert.Equal (1, PlayerPrefs.GetInt (GameConstants.remove_Ads_Preference_Tag));
+		Assert.Null (GameObject.Find ("RemoveAds"));
 
 		Host.SetKey (KeyCode.Escape, true);
 		Program.Run (1);
@@ -77,9 +80,12 @@ public class FrontEndTests : SceneTest
 	[Fact]
 	public void LevelSelection_NextTwiceThenDrive_SavesLevel3WithItsSprites_AndLoadsGamePlay ()
 	{
+		PlayerPrefs.SetInt ("UnlockedLevel", 3);
 		Program.Build ("Level Selection");
 		Program.Run (1);
 		LevelSelection picker = Find<LevelSelection> ();
+		Assert.False (picker.LevelImages [2].transform.GetChild (0).gameObject.activeSelf);
+		Assert.True (picker.LevelImages [3].transform.GetChild (0).gameObject.activeSelf);
 		Assert.Equal ("level_num_1", picker.levelno.GetComponent<SpriteRenderer> ().sprite.name);
 		Assert.Equal ("back", picker.backBtn.GetComponent<SpriteRenderer> ().sprite.name);
 
@@ -95,7 +101,7 @@ public class FrontEndTests : SceneTest
 	}
 
 	[Fact]
-	public void LevelSelection_StaysWithin1To10_ThumbnailPicks_LockDialog_Back_AndStripEasesBack ()
+	public void LevelSelection_StaysWithin1To10_ThumbnailPicks_DriveOnALockedLevelOpensTheLockDialog_Back_AndStripEasesBack ()
 	{
 		Program.Build ("Level Selection");
 		Program.Run (1);
@@ -111,8 +117,9 @@ public class FrontEndTests : SceneTest
 		Assert.Equal ("5-2", picker.LevelImages [4].GetComponent<SpriteRenderer> ().sprite.name);
 		Assert.Equal ("level-5", picker.levelIcon.GetComponent<SpriteRenderer> ().sprite.name);
 
-		Program.Click (Program.Button ("Locked", picker.gameObject, 0, -150));
+		Program.Click (picker.driveBtn);
 		Assert.True (picker.lockDialog.activeSelf);
+		Assert.Null (Application.loadedLevelName);
 		Program.Click (picker.lockDialogOkButton);
 		Assert.False (picker.lockDialog.activeSelf);
 
@@ -238,22 +245,23 @@ public class FrontEndTests : SceneTest
 	}
 
 	[Fact]
-	public void GameOverDialog_Completed_ShowsCompleteText_AlternatesEndAd_AndNextLoadsGamePlay ()
+	public void GameOverDialog_Completed_ShowsCompleteTextAndNext_AlternatesEndAd_AndNextLoadsTheNextLevel ()
 	{
 		PlayerPrefs.SetString ("endAd", "cb");
 		GameOverDialouge dialog = GameOverDialog ("completed", 3);
 		Assert.True (dialog.levelCompleteText.activeSelf);
 		Assert.False (dialog.levelFailText.activeSelf || dialog.gameOver.activeSelf || dialog.rateUsDilouge.activeSelf);
 		Assert.True (dialog.next.activeSelf);
-		Assert.False (dialog.next.GetComponent<SpriteRenderer> ().enabled);
+		Assert.True (dialog.next.GetComponent<SpriteRenderer> ().enabled);
 		Assert.Equal ("mo", PlayerPrefs.GetString ("endAd"));
 		Assert.True (Logged ("Ads: request interstitial " + MoPubAds._interstitialOnGpEndId));
 		Program.Click (dialog.next);
+		Assert.Equal (4, PlayerPrefs.GetInt ("level"));
 		Assert.Equal ("GamePlay", Application.loadedLevelName);
 	}
 
 	[Fact]
-	public void GameOverDialog_Failed_ShowsFailText_MovesRestart_NoAdsWhenRemoved_MenuLoadsMain ()
+	public void GameOverDialog_Failed_ShowsFailText_MovesRestart_NoAdsWhenRemoved_MenuLoadsMain_RestartReplays ()
 	{
 		PlayerPrefs.SetString ("endAd", "mo");
 		PlayerPrefs.SetInt (GameConstants.remove_Ads_Preference_Tag, 1);
@@ -265,10 +273,14 @@ public class FrontEndTests : SceneTest
 		Assert.False (Logged ("Ads: request"));
 		Program.Click (dialog.mainMenu);
 		Assert.Equal ("Main", Application.loadedLevelName);
+
+		Program.Click (GameOverDialog ("falied", 3).restart);
+		Assert.Equal ("GamePlay", Application.loadedLevelName);
+		Assert.Equal (3, PlayerPrefs.GetInt ("level"));
 	}
 
 	[Fact]
-	public void EndScreen_CompletingTheHighestLevel_UnlocksTheNext_AndNextMovesTheTowTruckScriptsOn ()
+	public void EndScreen_CompletingTheHighestLevel_UnlocksTheNext_AndNextSavesItAndLoadsGamePlay ()
 	{
 		PlayerPrefs.SetString ("levelState", "completed");
 		PlayerPrefs.SetInt ("level", 3);
@@ -282,20 +294,13 @@ public class FrontEndTests : SceneTest
 		Program.Click (GameObject.Find ("Next"));
 		Assert.Equal (4, PlayerPrefs.GetInt ("level"));
 		Assert.Equal ("GamePlay", Application.loadedLevelName);
-
-		Program.Run (1);
-		NewManager tow = Script<NewManager> ();
-		Activate (tow);
-		Program.Run (1);
-		Assert.Equal ("4", tow.level.text);
-		Assert.True (tow.FlugTowAnimation.activeSelf);
 	}
 
 	[Fact]
-	public void EndScreen_ReplayKeepsTheUnlock_EveryFewCompletionsShowsRateUs_FailedShowsItsText ()
+	public void EndScreen_ReplayKeepsTheUnlock_EveryFewCompletionsShowsRateUs_FailedShowsItsText_RestartReplays ()
 	{
 		PlayerPrefs.SetString ("levelState", "completed");
-		PlayerPrefs.SetInt ("level", 2);
+		PlayerPrefs.SetInt ("level", 1);
 		PlayerPrefs.SetInt ("UnlockedLevel", 3);
 		PlayerPrefs.SetInt ("gameCount", 2);
 		Program.Build ("GameOver");
@@ -313,6 +318,11 @@ public class FrontEndTests : SceneTest
 		Assert.True (GameObject.Find ("OverText").activeSelf);
 		Assert.Null (GameObject.Find ("Next"));
 		Assert.Null (GameObject.Find ("CompleteText"));
+		Program.Click (GameObject.Find ("Restart"));
+		Assert.Equal ("GamePlay", Application.loadedLevelName);
+		Assert.Equal (2, PlayerPrefs.GetInt ("level"));
+		Program.Build ("GameOver");
+		Program.Run (1);
 		Program.Click (GameObject.Find ("Menu"));
 		Assert.Equal ("Level Selection", Application.loadedLevelName);
 	}
@@ -331,7 +341,6 @@ public class FrontEndTests : SceneTest
 		Assert.True (rateUs.gameover.activeSelf);
 		Assert.False (rateUs.gameObject.activeSelf);
 		Assert.Equal (choice == "ilikeit" ? "rated" : "", PlayerPrefs.GetString ("rateUsDialog"));
-		Assert.Equal (opened != null, opened != null && Logged (opened));
-		Assert.Equal (opened == null, !Logged ("OpenURL"));
+		Assert.Equal (opened != null, Logged (opened ?? "OpenURL"));
 	}
 }

@@ -22,6 +22,7 @@ public class LevelTests : SceneTest
 	public void LevelFlow_ThePickedLevelIsActivatedAndTimed_ItsLastObjectiveLoadsGameOverASecondLater ()
 	{
 		Host.SceneBuilder = Program.Build;
+		PlayerPrefs.SetInt ("UnlockedLevel", 3);
 		Program.Build ("Level Selection");
 		Program.Run (1);
 		Program.Click (GameObject.Find ("Next"));
@@ -121,7 +122,7 @@ public class LevelTests : SceneTest
 	}
 
 	[Fact]
-	public void ObjectiveStrip_APickPointFollowedByACrane_QueuesTheHelpThatStipHiddenSwapsOnce ()
+	public void ObjectiveStrip_APickPointFollowedByACrane_QueuesTheCraneHelpThatStipHiddenShowsOnce ()
 	{
 		ObjectiveStrip strip = Script<ObjectiveStrip> ();
 		strip.gameObject.AddComponent<Animation> ();
@@ -129,23 +130,23 @@ public class LevelTests : SceneTest
 		crane.AddComponent<CraneObjective> ();
 		crane.SetActive (false);
 		PickPointObjective point = PickPoint (strip.gameObject, crane);
-		strip.iceHelp.SetActive (false);
+		strip.craneHelp.SetActive (false);
 		Activate (strip);
 		Program.Run (1);
 		strip.stipHidden ();
-		Assert.True (strip.craneHelp.activeSelf && !strip.iceHelp.activeSelf);
+		Assert.True (strip.iceHelp.activeSelf && !strip.craneHelp.activeSelf);
 
 		Touch (point, "OnTriggerEnter", Tagged ("Truck", "SnowTruck", Vector3.zero));
 		strip.stipHidden ();
-		Assert.False (strip.craneHelp.activeSelf);
-		Assert.True (strip.iceHelp.activeSelf);
-		strip.craneHelp.SetActive (true);
-		strip.stipHidden ();
 		Assert.True (strip.craneHelp.activeSelf);
+		Assert.False (strip.iceHelp.activeSelf);
+		strip.craneHelp.SetActive (false);
+		strip.stipHidden ();
+		Assert.False (strip.craneHelp.activeSelf);
 	}
 
 	[Fact]
-	public void PickPoint_TheTaggedVehicleCompletesIt_AnyOtherOnlyTurnsOnTheNext ()
+	public void PickPoint_TheTaggedVehicleCompletesItAndTurnsOnTheNext_AnyOtherDoesNothing ()
 	{
 		GameObject root = Program.Scene ("Level");
 		GameObject next = Make ("Next", root);
@@ -154,11 +155,10 @@ public class LevelTests : SceneTest
 		root.SetActive (true);
 		Program.Run (1);
 		Touch (point, "OnTriggerEnter", Tagged ("Car", "Untagged", Vector3.zero));
-		Assert.True (next.activeSelf);
+		Assert.False (next.activeSelf);
 		Assert.Empty (completed);
 		Assert.True (point.GetComponent<BoxCollider> ().enabled);
 
-		next.SetActive (false);
 		Touch (point, "OnTriggerEnter", Tagged ("Truck", "SnowTruck", Vector3.zero));
 		Assert.Equal (new[] { point.gameObject }, completed);
 		Assert.True (next.activeSelf);
@@ -198,7 +198,7 @@ public class LevelTests : SceneTest
 	}
 
 	[Fact]
-	public void Crane_TheBucketScoopsMudWhileItSwingsBack_AndEmptiesItAtTheTrali_CompletingTheObjective ()
+	public void Crane_AnEmptyBucketCompletesNothing_AFullOneScoopsMudWhileItSwingsBack_AndEmptiesItAtTheTraliOnce ()
 	{
 		GameObject root = Program.Scene ("Crane");
 		GameObject bucket = Animated ("Bucket", Animated ("Arm", root, "Arm", 10f), "Scoop", 10f);
@@ -208,18 +208,24 @@ public class LevelTests : SceneTest
 		crane.craneObjective = Make ("CraneObjective", root).AddComponent<CraneObjective> ();
 		root.SetActive (true);
 		GameObject mud = Tagged ("Mud", "MudMud", new Vector3 (0, 0, -3));
+		mud.SetActive (false);
 		Tagged ("Trali", "trali", new Vector3 (0, 0, -6));
 		AnimationState scoop = bucket.animation ["Scoop"];
-		scoop.time = 0.5f;
-		Program.Run (1);
-		Assert.True (mud.activeSelf);
+		foreach (float time in new[] { 0.5f, 0.4f }) {
+			scoop.time = time;
+			Program.Run (1);
+		}
+		Assert.Empty (completed);
+		mud.SetActive (true);
 		scoop.time = 0.3f;
 		Program.Run (1);
 		Assert.False (mud.activeSelf);
 		Assert.True (load.activeSelf);
 		Assert.Empty (completed);
-		scoop.time = 0.1f;
-		Program.Run (1);
+		foreach (float time in new[] { 0.2f, 0.1f, 0f }) {
+			scoop.time = time;
+			Program.Run (1);
+		}
 		Assert.False (load.activeSelf);
 		Assert.Equal (new[] { crane.craneObjective.gameObject }, completed);
 	}
@@ -313,7 +319,7 @@ public class LevelTests : SceneTest
 	}
 
 	[Fact]
-	public void HingeAttach_TheNamedColliderAheadShowsTheButton_PressingItAttachesTheLoadOnce ()
+	public void HingeAttach_TheNamedColliderOnTheTurnedRightShowsTheButton_PressingItAttachesTheLoadOnce ()
 	{
 		GameObject root = Program.Scene ("GamePlay");
 		MyRayCaster caster = Make ("TowTruck", root).AddComponent<MyRayCaster> ();
@@ -327,12 +333,19 @@ public class LevelTests : SceneTest
 		caster.attachHingeOnPlane.joint.SetActive (false);
 		caster.attachHingeOnPlane.gameObject.AddComponent<VehicleControl> ();
 		caster.bodyToBeAttached.isKinematic = true;
-		Program.Button ("Hook", root, 1.5f, 0).GetComponent<BoxCollider> ().size = Vector3.one;
+		GameObject hook = Program.Button ("Hook", root, 0, 0);
+		hook.GetComponent<BoxCollider> ().size = Vector3.one;
+		hook.transform.position = new Vector3 (0, 0, -1.5f);
 		root.SetActive (true);
+		Program.Run (1);
+		Assert.False (caster.HingeButton.activeSelf);
+		caster.transform.Rotate (0, 90, 0);
 		Program.Run (1);
 		Assert.True (caster.HingeButton.activeSelf);
 		Assert.False (caster.camArrow.activeSelf || caster.list.activeSelf);
 
+		// Turned back, so that its child buttons face the camera again.
+		caster.transform.Rotate (0, -90, 0);
 		Program.Click (caster.HingeButton);
 		VehicleControl truck = caster.attachHingeOnPlane.GetComponent<VehicleControl> ();
 		Assert.True (caster.attachHingeOnPlane.joint.activeSelf);
@@ -352,7 +365,7 @@ public class LevelTests : SceneTest
 	}
 
 	[Fact]
-	public void FollowCamera_StaysBehindTheSnowTruckAtItsDistance_AboveIt_LookingAtIt ()
+	public void FollowCamera_StaysBehindTheSnowTruckAtItsDistanceAndHeight_LookingAtIt ()
 	{
 		SmoothFollowCSharp follow = Make ("Camera", null).AddComponent<SmoothFollowCSharp> ();
 		follow.transform.position = new Vector3 (0, 10, -20);
@@ -361,7 +374,7 @@ public class LevelTests : SceneTest
 		Vector3 p = follow.transform.position;
 		Assert.Equal (0f, p.x, 2);
 		Assert.Equal (-6f, p.z, 2);
-		Assert.InRange (p.y, 2.5f, 4f);
+		Assert.Equal (2.5f, p.y, 2);
 		Assert.Equal ((truck.transform.position - p).normalized, follow.transform.forward);
 
 		truck.transform.Rotate (0, 90, 0);
@@ -432,7 +445,7 @@ public class LevelTests : SceneTest
 		Assert.Equal (-1f, truck.hudSpeed);
 		Press (brake.gameObject, new Vector3 (0, 100, 0), true);
 		Press (brake.gameObject, new Vector3 (0, 100, 0), false);
-		Assert.Equal (-1f, truck.hudSpeed);
+		Assert.Equal (0f, truck.hudSpeed);
 		Program.Click (brake.gameObject);
 		Assert.Equal (0f, truck.hudSpeed);
 	}
