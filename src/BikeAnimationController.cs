@@ -44,7 +44,7 @@ public class BikeAnimationController : MonoBehaviour
 			steerLeft (-(steerAngle / maximumSteer));
 		}
 		
-		if (steerAngle > 0 && steerAngle > maximumSteer) {
+		if (steerAngle > 0 && steerAngle <= maximumSteer) {
 			steerRight (steerAngle / maximumSteer);
 		}
 	}

@@ -16,6 +16,6 @@ public class CameraRotation : MonoBehaviour {
 		float distance = heading.magnitude;
 		// If the camera sits on the target, distance is 0 and the direction becomes NaN.
 		Vector3 direction = heading / distance; // This is now the normalized direction.
-		Debug.DrawLine(transform.position, direction, Color.red);
+		Debug.DrawLine(transform.position, transform.position + direction, Color.red);
 	}
 }

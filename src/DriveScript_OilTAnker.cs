@@ -199,6 +199,12 @@ public class DriveScript_OilTAnker : MonoBehaviour
 				
 						}
 			
+				} else {
+						// Driving forward, the trailer wheels roll free again.
+						for (int i = 0; i < trailerWheelsCollider.Length; i++) {
+								WheelCollider c = trailerWheelsCollider [i].transform.gameObject.GetComponent ("WheelCollider") as WheelCollider;
+								c.motorTorque = 0;
+						}
 				}
 				//rotate the visible wheels
 				getVisibleWheel (0).transform.Rotate (busSpeed * 6 * Time.deltaTime, 0, 0);

@@ -98,7 +98,7 @@ driveScript.engineStart=1f;
 		Car.engineStart=1f;
 		SelectedTruckLights = Truck.transform.FindChild ("TruckFront").FindChild ("Head Lights").gameObject;
 
-		// Horn plays on its own source so stopHorn, which stops mAudioSource, does not cut it.
+		// Horn plays on its own source, so stopHorn stops it without cutting crash or light sounds.
 		mAudioSource2 = Truck.AddComponent<AudioSource> ();
 		mAudioSource = Truck.AddComponent<AudioSource> ();
 	
@@ -240,7 +240,7 @@ driveScript.engineStart=1f;
 	}
 	public void stopHorn()
 	{
-		mAudioSource.Stop ();
+		mAudioSource2.Stop ();
 	}
 	public void playBusStart()
 	{

@@ -19,6 +19,7 @@ public class LeftRightSteering : MonoBehaviour , IPointerDownHandler,IPointerUpH
     // Speed at which the axis returns to zero.
 
     private float rotationValue;
+    private bool pressed;
     private AxisTouchButton pairedWith;
     // Which button this one is paired with.
     private CrossPlatformInputManager.VirtualAxis steerAxis;
@@ -52,6 +53,11 @@ public class LeftRightSteering : MonoBehaviour , IPointerDownHandler,IPointerUpH
 		{
 			rotationValue = rotationValue < -1 ? rotationValue = -1 : rotationValue-=0.1f;
 		}
+		// Held, the axis follows rotationValue; released, it steps back toward 0 each frame.
+		if (pressed)
+			steerAxis.Update(rotationValue);
+		else
+			steerAxis.Update(Mathf.MoveTowards(steerAxis.GetValue, 0, returnToCentreSpeed*Time.deltaTime));
 	}
 
 
@@ -74,12 +80,14 @@ public class LeftRightSteering : MonoBehaviour , IPointerDownHandler,IPointerUpH
     {
         if (pairedWith == null)
             FindPairedButton();
-        // Each press moves the axis by at most one step of responseSpeed*deltaTime. For example,
-        // 3*0.016 is about 0.05, which is not all the way to axisValue.
+        // The press itself moves the axis one step of responseSpeed*deltaTime; while held,
+        // Update sets it to rotationValue.
         steerAxis.Update(Mathf.MoveTowards(steerAxis.GetValue, axisValue, responseSpeed*Time.deltaTime));
+        pressed = true;
     }
     public void OnPointerUp(PointerEventData dFata)
     {
+        pressed = false;
         steerAxis.Update(Mathf.MoveTowards(steerAxis.GetValue, 0, returnToCentreSpeed*Time.deltaTime));
     }
     

@@ -28,13 +28,13 @@ public class LevelTime : MonoBehaviour
 		} 
 		calculateTimeValeus();
 		string timestr = string.Empty;
-		// A part shows only when it is above 1. For example, 150 s gives minutes 2.5 and seconds
-		// 30, shown as "2:30"; 60 s shows "0".
+		// A part shows only when it is 1 or more. For example, 150 s gives minutes 2.5 and
+		// seconds 30, shown as "2:30"; 60 s shows "1:0".
 		if(hours>1)
 		{
 			timestr +=(int)hours+":";
 		}
-		if(minutes>1)
+		if(minutes>=1)
 		{
 			timestr +=(int)minutes+":";
 		}

@@ -57,7 +57,9 @@ public class NavMashAgentScript : MonoBehaviour
 				agent.enabled = false;
 				machineGun.SetActive (false);
 			} else {
-				agent.enabled = true;
+				// Stays stopped after a hit until the player is beyond the widened threshold.
+				if (distance >= distanceThreshold)
+					agent.enabled = true;
 				machineGun.SetActive (true);
 			}
 
@@ -90,9 +92,10 @@ public class NavMashAgentScript : MonoBehaviour
 			if (distance < 2) {
 				if (gangsterStatesEnum != GangsterStates.Chased) {
 					gangsterStatesEnum = GangsterStates.Chased;
-					// Clearing isGangster makes the capture a one-time switch; this branch stops
-					// running.
+					// Clearing isGangster makes the capture a one-time switch; disabling the script
+					// keeps the policeman branch, which has no gun, from running.
 					isGangster = false;
+					enabled = false;
 				}
 			}
 		}

@@ -40,8 +40,8 @@ public class PickDropManager: MonoBehaviour {
 
 	void OnTriggerStay(Collider col)
 	{
-		// A slider value of 0 counts as stopped; only then does the stop register.
-		if(col.gameObject.tag.Equals("tram") && Slider_Obj.GetComponent<Slider>().value == 0)
+		// A slider value of 0 counts as stopped; only then does the stop register, once.
+		if(col.gameObject.tag.Equals("tram") && Slider_Obj.GetComponent<Slider>().value == 0 && PlayAnimation)
 		{
 			// OnTriggerStay fires every physics step, so this flag plays the doors once per stay.
 			// Exit resets it.
@@ -71,7 +71,7 @@ public class PickDropManager: MonoBehaviour {
 			{
 				StartCoroutine(Delay());
 			}
-			// Once cleared, a later exit is not treated as a miss.
+			// Once cleared, a later stay does nothing and a later exit is not treated as a miss.
 			PlayAnimation = false;
 			if(TextAnimation && NextObjective!=null)
 			{

@@ -24,7 +24,7 @@ public class RayCastTest : MonoBehaviour {
 		
 		Vector3 directionVector = fromObjectToTarget / distance;
 		
-		Debug.DrawLine (transform.position, relobj.forward, Color.red);
+		Debug.DrawLine (transform.position, transform.position + relobj.forward, Color.red);
 		
 		
 		

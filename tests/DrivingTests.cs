@@ -89,6 +89,9 @@ public class DrivingTests : SceneTest
 		Assert.Equal (30f, drive.powerWheels [0].GetComponent<WheelCollider> ().motorTorque);
 		Assert.Equal (7.5f, drive.trailerWheelsCollider [0].GetComponent<WheelCollider> ().motorTorque);
 		Assert.Equal (0.5f, drive.audio.pitch);
+		drive.wheels [1].GetComponent<WheelCollider> ().rpm = 100f;
+		Program.Run (1);
+		Assert.Equal (0f, drive.trailerWheelsCollider [0].GetComponent<WheelCollider> ().motorTorque);
 
 		GameObject underpass = Tagged ("Underpass", "UnderPass", Vector3.zero), overhead = Tagged ("Sign", "overHead", Vector3.zero);
 		Touch (drive, "OnTriggerEnter", underpass);
@@ -211,7 +214,7 @@ public class DrivingTests : SceneTest
 	}
 
 	[Fact]
-	public void SteeringAxis_PressMovesTheSharedAxis_ReleaseReturnsAtItsSpeed_RightReverses_DisableRemovesIt ()
+	public void SteeringAxis_PressMovesTheSharedAxis_HoldingTurnsItFully_ReleaseReturnsAtItsSpeed_RightReverses_DisableRemovesIt ()
 	{
 		LeftRightSteering steer = Make ("Left", null).AddComponent<LeftRightSteering> ();
 		steer.returnToCentreSpeed = 1f;
@@ -228,6 +231,12 @@ public class DrivingTests : SceneTest
 		LeftRightSteering other = Make ("Right", null).AddComponent<LeftRightSteering> ();
 		other.OnPointerDown (null);
 		Assert.Equal (0.2f, axis.GetValue, 4);
+		other.OnPointerUp (null);
+		Program.Run (20);
+		Assert.True (axis.GetValue < -0.9f);
+		steer.OnPointerUp (null);
+		Program.Run (60);
+		Assert.Equal (0f, axis.GetValue);
 
 		steer.enabled = false;
 		Assert.Null (CrossPlatformInputManager.VirtualAxisReference ("Horizontal"));
@@ -428,6 +437,7 @@ public class DrivingTests : SceneTest
 		Assert.False (agent.enabled);
 		Assert.Equal (99.8f, canvas.playerHealthVal, 3);
 		Program.Run (251);
+		Assert.Equal (99.8f, canvas.playerHealthVal, 3);
 		Assert.Equal (NavMashAgentScript.GangsterStates.Blocked, NavMashAgentScript.gangsterStatesEnum);
 		GameManager.gameStatesEnum = GameManager.GameStates.Stopped;
 		Program.Run (260);
@@ -443,6 +453,8 @@ public class DrivingTests : SceneTest
 		Program.Run (1);
 		Assert.Equal (NavMashAgentScript.GangsterStates.Chased, NavMashAgentScript.gangsterStatesEnum);
 		Assert.False (gangster.isGangster);
+		Program.Run (1);
+		Assert.False (Logged ("Exception"));
 	}
 
 	PickDropManager Stop (string stopName, GameObject tram)
@@ -491,6 +503,7 @@ public class DrivingTests : SceneTest
 		Assert.True (stop.NewCam.activeSelf);
 		Assert.False (stop.OldCam.activeSelf || stop.Slider_Obj.activeSelf || GameObject.Find ("Marker") != null);
 		Program.Run (151);
+		Touch (stop, "OnTriggerStay", tram);
 		Assert.True (stop.Slider_Obj.activeSelf && stop.OldCam.activeSelf && stop.NextObjective.activeSelf);
 		Assert.False (stop.NewCam.activeSelf || stop.childs [0].activeSelf);
 		Assert.Equal (0f, tram.GetComponent<hoMove> ().speed);
